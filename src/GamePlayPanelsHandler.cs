@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using VIDE_Data;
+// Mended: dropped "using VIDE_Data;", a dialogue kit that no line here uses.
 using AdsManagerManual;
 
 public class GamePlayPanelsHandler : BaseUi

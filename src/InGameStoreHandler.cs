@@ -101,9 +101,9 @@ public class InGameStoreHandler : MonoBehaviour
         // Unsubscribes first so a handler added by several presses detaches one at a time.
         AdsManager.rewardedVideoCallBack -= RewardedVideoCallBack;
         
-        if (result == RewardedVideoResult.Finished)
+        if (result == RewardedVideoResult.Completed) // Mended: read Finished, but AdsManager reports Completed.
         {
-            if (type == RewardType.cashReward)
+            if (type == RewardType.Cash) // Mended: read cashReward, but the no-cash dialogue's video asks for Cash.
             {
                 // This dialogue call has no null check on DialogueManager, unlike the Failed and
                 // Skipped branches.

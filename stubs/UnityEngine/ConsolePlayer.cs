@@ -189,7 +189,7 @@ namespace UnityEngine.StandIn
             throw new ArgumentException("Cannot read " + s + " as " + t.Name);
         }
 
-        /// <summary>`show`: the active objects that show something, with their text and image fill.</summary>
+        /// <summary>`show`: the active objects that show something, with their text, image fill and colour.</summary>
         static void Show()
         {
             foreach (GameObject go in Engine.SceneObjects())
@@ -198,7 +198,8 @@ namespace UnityEngine.StandIn
                     continue;
                 Text text = go.GetComponent<Text>();
                 Image image = go.GetComponent<Image>();
-                if (text == null && image == null)
+                Renderer renderer = go.GetComponent<Renderer>();
+                if (text == null && image == null && renderer == null)
                     continue;
                 int depth = 0;
                 for (Transform t = go.transform.parent; t != null; t = t.parent)
@@ -208,6 +209,8 @@ namespace UnityEngine.StandIn
                     line += " \"" + text.text + "\"";
                 if (image != null)
                     line += " [image" + (image.sprite ? " " + image.sprite.name : "") + " fill " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) + "]";
+                if (renderer != null)
+                    line += " [" + renderer.material.color + "]";
                 Console.WriteLine(line);
             }
         }

@@ -23,7 +23,7 @@ namespace UnityEngine
             bool engine = type.Assembly == typeof(Object).Assembly;
             for (Type t = type; t != null && Array.IndexOf(stops, t) < 0; t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if ((f.Attributes & FieldAttributes.NotSerialized) == 0 && !f.IsInitOnly && Serializable(f.FieldType)
+                    if (!f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly && Serializable(f.FieldType)
                         && (engine || f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
                         yield return f;
         }

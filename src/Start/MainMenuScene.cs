@@ -108,9 +108,9 @@ static class MainMenuScene
         foreach (SpriteName s in new[] { SpriteName.PlayButton, SpriteName.SettingsButton, SpriteName.StoreButton, SpriteName.ExitButton })
             Add<SetButtonUi>(Button(s.ToString(), screen).gameObject, "spriteName", s);
 
-        // One component of each localized kind.
-        Localized<LeanLocalizedText>(Text("TitleText", screen).gameObject, "Title");
-        LeanLocalizedTextArgs args = Localized<LeanLocalizedTextArgs>(Text("SliderText", screen).gameObject, "SliderValue");
+        // One component of each localized kind; a text's own words are its fallback.
+        Localized<LeanLocalizedText>(Text("TitleText", screen, "Main Menu").gameObject, "Title");
+        LeanLocalizedTextArgs args = Localized<LeanLocalizedTextArgs>(Text("SliderText", screen, "Value: {0}").gameObject, "SliderValue");
         Slider slider = Ui("ValueSlider", screen).AddComponent<Slider>();
         slider.maxValue = 10;
         LeanSliderToArg toArg = Add<LeanSliderToArg>(slider.gameObject, "Slider", slider, "LocalizedTextArgs", args);

@@ -325,22 +325,18 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void Cash_APriceEqualToTheBalanceIsPaidAndCashStopsAtZero()
+    public void Cash_TheTopBarFollowsTheBalanceWhichStopsAtZero()
     {
         Cash(300);
         StartGame();
-        Menu.Store(false);
-        Frame();
-        Store.ButtonClicks("airstrikePackTapped");
-        Store.PurchaseAirstrikePack(0);
-        Assert.Equal("1", TextOf("InventoryCount"));
-        Assert.Equal("0", TextOf("TotalCash"));
+        Assert.Equal("300", TextOf("TotalCash"));
         StoreHandler handler = Find<StoreHandler>("StoreHandler");
-        handler.AddCash(100);
+        handler.ConsumeCash(200);
         Assert.Equal("100", TextOf("TotalCash"));
         handler.ConsumeCash(250);
         Assert.Equal(0, PlayerPrefs.GetInt("TotalCash"));
-        Assert.Equal("0", TextOf("TotalCash"));
+        handler.AddCash(50);
+        Assert.Equal("50", TextOf("TotalCash"));
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using DialogueManagerManual;
 using InAppManagerManual;
@@ -26,7 +27,7 @@ public class MenuTests : GameTest
     }
 
     /// <summary>Counts, when called, the lines printed since Printed() was.</summary>
-    static System.Func<string, int> Printed()
+    static Func<string, int> Printed()
     {
         int from = Engine.Log.Count;
         return text => Engine.Log.GetRange(from, Engine.Log.Count - from).FindAll(l => l.Contains(text)).Count;
@@ -75,7 +76,7 @@ public class MenuTests : GameTest
         Frame();
         Assert.Null(Engine.Find("DialogueBox(Clone)"));
 
-        var printed = Printed();
+        Func<string, int> printed = Printed();
         Dialogues.ShowDialogueBox("Reward", "Watch?", "Watch", "watch_video");
         Find<Button>("AcceptButton").OnPointerClick(null);
         Frame();
@@ -359,7 +360,7 @@ public class MenuTests : GameTest
 
     static double Fill(string name)
     {
-        return System.Math.Round(Find<Image>(name).fillAmount, 2);
+        return Math.Round(Find<Image>(name).fillAmount, 2);
     }
 
     static WaeponUIController WeaponShop()
@@ -430,7 +431,7 @@ public class MenuTests : GameTest
         StartGame();
         Assert.Equal("LocalPlayer", TextOf("PlayerName"));
         Find<GPGSHandler>("GPGSHandler").AddLeaderBoardScore(40);
-        var printed = Printed();
+        Func<string, int> printed = Printed();
         Menu.Achievement();
         Menu.LeaderBoard();
         Assert.Equal(1, printed("Achievements: none"));
@@ -442,7 +443,7 @@ public class MenuTests : GameTest
     public void RemoveAds_BillingAnswersUnpaidAndTheAdsStay()
     {
         StartGame();
-        var printed = Printed();
+        Func<string, int> printed = Printed();
         Menu.RemoveAds("remove_ads");
         Assert.Equal(1, printed("Purchase remove_ads (NonConsumable): payment declined"));
         Assert.Equal(1, printed("Analytics event: AdsPurchased_remove_ads"));
@@ -462,7 +463,7 @@ public class MenuTests : GameTest
         Menu.RemoveAds("remove_ads");
         Assert.Equal(1, PlayerPrefs.GetInt("AdsPurchased"));
         Assert.Equal("You have successfully purchased remove_ads", TextOf("Description"));
-        var printed = Printed();
+        Func<string, int> printed = Printed();
         Menu.Settings();
         Menu.Exit();
         Assert.Equal(0, printed("interstitial shown"));
@@ -528,7 +529,7 @@ public class MenuTests : GameTest
     public void Ads_SettingsShowsBannerAndInterstitialAndSendsAnalytics()
     {
         StartGame();
-        var printed = Printed();
+        Func<string, int> printed = Printed();
         Menu.Settings();
         Assert.Equal(1, printed("AdMob banner shown"));
         Assert.Equal(1, printed("Chartboost interstitial shown"));
@@ -541,7 +542,7 @@ public class MenuTests : GameTest
     public void AdNetworks_AreTriedInEachScreensOrder()
     {
         StartGame();
-        var printed = Printed();
+        Func<string, int> printed = Printed();
         Menu.Exit();
         Assert.Equal(1, printed("Chartboost interstitial shown"));
         Assert.Equal(0, printed("AdMob interstitial shown"));
@@ -560,7 +561,7 @@ public class MenuTests : GameTest
     {
         PlayerPrefs.SetInt("AdsPurchased", 1);
         StartGame();
-        var printed = Printed();
+        Func<string, int> printed = Printed();
         Menu.Settings();
         Menu.Exit();
         Find<GraphicsQualityHandler>("GraphicsScreen").ClosePanel();
@@ -577,7 +578,7 @@ public class MenuTests : GameTest
     {
         StartGame();
         Recorder.EnemyKillAchievement(false, true, "Sniper", 1);
-        var printed = Printed();
+        Func<string, int> printed = Printed();
         Menu.Achievement();
         Assert.Equal(1, printed("Achievement ACHIEVEMENT_ID_KILL_FIRST_ENEMY_SNIPER: unlocked"));
         Assert.Equal(1, printed("Achievement ACHIEVEMENT_ID_KILLS_HEADSHOT: 1 steps"));
@@ -595,7 +596,7 @@ public class MenuTests : GameTest
         services.AddLeaderBoardScore(50);
         Engine.Run(4);
         services.Connect(false, null);
-        var printed = Printed();
+        Func<string, int> printed = Printed();
         Menu.Achievement();
         Menu.LeaderBoard();
         Assert.Equal(1, printed("ACHIEVEMENT_ID_KILLS: 2 steps"));

@@ -52,13 +52,14 @@ static class GamePlayScene
         return player;
     }
 
-    /// <summary>Levels 1 to 5 and 7 to 15 have kill conditions; level 6 goes task by task.</summary>
+    /// <summary>Levels 1 to 5 and 7 to 15 have kill conditions; level 6 goes task by task, and its
+    /// tasks need three of its four soldiers.</summary>
     static LevelMeta CreateLevel(GameObject levels, int number)
     {
         GameObject level = Obj("Level" + number, levels, false);
         LevelMeta meta = Add<LevelMeta>(level, "startingPosition", Obj("StartPoint" + number, level), "levelDescription", "Level " + number + ": clear the area.",
             "isShowInitialPanel", number != 1, "totalGuns", LevelMeta.TotalGuns.M1911);
-        int enemies = number == 5 ? 3 : 2;
+        int enemies = number == 5 ? 3 : number == 6 ? 4 : 2;
         for (int e = 1; e <= enemies; e++)
             CreateEnemy(level, "Enemy" + e, new Vector3(6 * e - 9, 0, 20), e == 1 ? TerroristAI.StartBehave.WALKER : TerroristAI.StartBehave.IDLE);
         Set(meta, "totalEnemies", enemies);
@@ -85,7 +86,7 @@ static class GamePlayScene
                 {
                     new LevelMeta.LevelTaskByTask { taskNumber = "Task 1: find the AK47", taskType = LevelMeta.TypeOfTask.GetAK47, objectsToEnable = pickup, objectsToDisable = pickup },
                     new LevelMeta.LevelTaskByTask { taskNumber = "Task 2: kill an enemy", taskType = LevelMeta.TypeOfTask.KillAnEnemy },
-                    new LevelMeta.LevelTaskByTask { taskNumber = "Task 3: kill 1 enemy with a head shot", taskType = LevelMeta.TypeOfTask.KillWithHeadShot, isIncremental = true, taskAmount = 1 },
+                    new LevelMeta.LevelTaskByTask { taskNumber = "Task 3: kill 2 enemies with head shots", taskType = LevelMeta.TypeOfTask.KillWithHeadShot, isIncremental = true, taskAmount = 2 },
                     new LevelMeta.LevelTaskByTask { taskNumber = "Task 4: solve the puzzle", taskType = LevelMeta.TypeOfTask.solvePuzzle }
                 });
                 break;
@@ -110,9 +111,11 @@ static class GamePlayScene
             hit.AddComponent<Damage>();
         }
         Add<BoxCollider>(Obj(name + "Detector", enemy), "isTrigger", true, "size", new Vector3(10, 4, 10)).gameObject.AddComponent<PlayerDetector>();
+        // The walker's round takes Enemy1 from its post to (0, 0, 5), where its detector reaches the
+        // player at the start point.
         GameObject waypoints = Obj(name + "Waypoints", enemy);
         Obj("Waypoint1", waypoints).transform.localPosition = new Vector3(-3, 0, 0);
-        Obj("Waypoint2", waypoints).transform.localPosition = new Vector3(3, 0, 0);
+        Obj("Waypoint2", waypoints).transform.localPosition = new Vector3(3, 0, -15);
         Add<bl_MiniMapItem>(enemy, "icon", Obj(name + "MiniMapIcon", enemy));
         enemy.AddComponent<AudioSource>();
         TerroristAI ai = Add<TerroristAI>(enemy, "agent", enemy.AddComponent<NavMeshAgent>(), "model", model, "gunModel", gun, "muzzle", muzzle,

@@ -39,6 +39,8 @@ static class GamePlayScene
     {
         GameObject player = Obj("Player");
         player.tag = "Player";
+        // Away from the start points, for the level's own start point to place the player.
+        player.transform.position = new Vector3(0, 0, -10);
         Add<BoxCollider>(player, "size", new Vector3(1, 2, 1));
         player.AddComponent<FPSPlayer>();
         player.AddComponent<SmoothMouseLook>();

@@ -429,7 +429,8 @@ public class GamePlayTests : GameTest
         OpenPuzzle();
         PressSwitch();
         Engine.Run(0.6f);
-        Assert.True(Active("Line1"));
+        float end = Find<LineRenderer>("Line1").GetPosition(1).x;
+        Assert.True(end > 997.1f && end < 999.5f, "line 1 ends at " + end);
         Engine.Run(3);
         Assert.False(Active("Line1"));
         Assert.Equal("2", TextOf("Chances"));

@@ -23,6 +23,22 @@ public class GamePlayTests : GameTest
         Engine.Frame();
     }
 
+    /// <summary>Level 1's intro ends by its animation event; its initial panel's start button pressed.</summary>
+    static void EndIntro()
+    {
+        Find<StartAnimationStory>("IntroStory").enableGame();
+        Engine.Run(2.5f);
+        Find<InitialPanelUiHandler>("InitialPanel").StartGame();
+    }
+
+    /// <summary>Kills both soldiers of a level and waits out the level-complete panel's counting.</summary>
+    static void KillBothAndCollect()
+    {
+        Hit("Enemy1Head");
+        Hit("Enemy2Body");
+        Engine.Run(14);
+    }
+
     static void Mouse(float x, float y, bool down)
     {
         Engine.SetMouse(x, y, down);
@@ -113,12 +129,8 @@ public class GamePlayTests : GameTest
     public void ACompletedLevelUnlocksTheNextInTheMenu()
     {
         PlayLevel(1);
-        Find<StartAnimationStory>("IntroStory").enableGame();
-        Engine.Run(2.5f);
-        Find<InitialPanelUiHandler>("InitialPanel").StartGame();
-        Hit("Enemy1Body");
-        Hit("Enemy2Body");
-        Engine.Run(14);
+        EndIntro();
+        KillBothAndCollect();
         Find<LevelCompleteUiHandler>("LevelCompletePanel").Home();
         Engine.Run(1);
         Find<MainMenuHandler>("MainScreen").Play();
@@ -376,26 +388,18 @@ public class GamePlayTests : GameTest
     public void RewardsFollowTheLevelAndOnlyTheFurthestLevelUnlocks()
     {
         PlayLevel(1);
-        for (int play = 1; play <= 3; play++)
-        {
-            if (play < 3)
-                Find<StartAnimationStory>("IntroStory").enableGame();
-            Engine.Run(2.5f);
-            Find<InitialPanelUiHandler>("InitialPanel").StartGame();
-            Hit("Enemy1Head");
-            Hit("Enemy2Body");
-            Engine.Run(14);
-            LevelCompleteUiHandler complete = Find<LevelCompleteUiHandler>("LevelCompletePanel");
-            if (play == 1)
-                complete.Replay();
-            else if (play == 2)
-            {
-                Assert.Equal("0_2", PlayerPrefs.GetString("missions_levels"));
-                Assert.Equal(740, PlayerPrefs.GetInt("TotalCash"));
-                complete.NextPress();
-            }
-            Engine.Run(1);
-        }
+        EndIntro();
+        KillBothAndCollect();
+        Find<LevelCompleteUiHandler>("LevelCompletePanel").Replay();
+        Engine.Run(1);
+        EndIntro();
+        KillBothAndCollect();
+        Assert.Equal("0_2", PlayerPrefs.GetString("missions_levels"));
+        Assert.Equal(740, PlayerPrefs.GetInt("TotalCash"));
+        Find<LevelCompleteUiHandler>("LevelCompletePanel").NextPress();
+        Engine.Run(2.5f);
+        Find<InitialPanelUiHandler>("InitialPanel").StartGame();
+        KillBothAndCollect();
         Assert.Equal("440", TextOf("TotalBonus"));
         Assert.Equal("0_3", PlayerPrefs.GetString("missions_levels"));
         Assert.Equal(1180, PlayerPrefs.GetInt("TotalCash"));
@@ -410,10 +414,8 @@ public class GamePlayTests : GameTest
         PlayerPrefs.SetString("CheckForMission2", "Checked");
         PlayerPrefs.SetString("CheckForMission3", "Checked");
         Begin(15);
-        Hit("Enemy1Body");
-        Hit("Enemy2Body");
+        KillBothAndCollect();
         Assert.Equal("1_0", PlayerPrefs.GetString("missions_levels"));
-        Engine.Run(14);
         Find<LevelCompleteUiHandler>("LevelCompletePanel").NextPress();
         Engine.Run(1);
         Assert.Equal("MainMenu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);

@@ -6,44 +6,14 @@ using GooglePlayGames;
 /// is kept in gpgsDataRecorder and replayed after sign-in. Every service call except sign-in
 /// happens only while signed in. One instance is kept across scene loads.
 /// </summary>
-public class GPGSHandler : MonoBehaviour
+public class GPGSHandler : Singleton<GPGSHandler>
 {
-    protected static GPGSHandler _instance;
-
     private const string LeaderBoardId = "LEADERBOARD_ID_SCORE";
 
     /// <summary>
     /// The GPGSDataRecorder asset: offline achievement progress, player name and total score.
     /// </summary>
     public GPGSDataRecorder gpgsDataRecorder;
-
-    public static GPGSHandler Instance
-    {
-        get
-        {
-            if (_instance == null)
-            {
-                // Found lazily when asked for before any OnEnable has run; null if none is loaded.
-                _instance = FindObjectOfType(typeof(GPGSHandler)) as GPGSHandler;
-            }
-            return _instance;
-        }
-    }
-
-    void OnEnable()
-    {
-        // The first instance survives scene loads, even when Instance found it before this ran. A
-        // later copy destroys its whole GameObject.
-        if (_instance == null || _instance == this)
-        {
-            _instance = this;
-            DontDestroyOnLoad(gameObject);
-        }
-        else
-        {
-            Destroy(gameObject);
-        }
-    }
 
     /// <summary>
     /// Signs in. On success the player's name is recorded and what was recorded offline is sent.

@@ -4,10 +4,8 @@ using UnityEngine;
 /// Background music and UI sounds, following the music and sound settings in Constants. One
 /// instance is kept across scene loads.
 /// </summary>
-public class SoundController : MonoBehaviour
+public class SoundController : Singleton<SoundController>
 {
-    protected static SoundController _instance;
-
     /// <summary>
     /// Loops the background music; ChangeBgMusic swaps its clip.
     /// </summary>
@@ -19,34 +17,6 @@ public class SoundController : MonoBehaviour
 
     public AudioClip buttonClickClip;
     public AudioClip achievementClip;
-
-    public static SoundController Instance
-    {
-        get
-        {
-            if (_instance == null)
-            {
-                // Found lazily when asked for before any OnEnable has run; null if none is loaded.
-                _instance = FindObjectOfType(typeof(SoundController)) as SoundController;
-            }
-            return _instance;
-        }
-    }
-
-    void OnEnable()
-    {
-        // The first instance survives scene loads, even when Instance found it before this ran. A
-        // later copy destroys its whole GameObject.
-        if (_instance == null || _instance == this)
-        {
-            _instance = this;
-            DontDestroyOnLoad(gameObject);
-        }
-        else
-        {
-            Destroy(gameObject);
-        }
-    }
 
     void Start()
     {

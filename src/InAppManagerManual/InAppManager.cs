@@ -8,10 +8,8 @@ namespace InAppManagerManual
     /// "remove_ads". Each purchase result, success or not, reaches listeners through the static
     /// itemPurchasedCallBack. One instance is kept across scene loads.
     /// </summary>
-    public class InAppManager : MonoBehaviour, IStoreListener
+    public class InAppManager : Singleton<InAppManager>, IStoreListener
     {
-        protected static InAppManager _instance;
-
         private const string RemoveAdsSku = "remove_ads";
 
         /// <summary>
@@ -21,40 +19,11 @@ namespace InAppManagerManual
 
         private IStoreController storeController;
 
-        public static InAppManager Instance
-        {
-            get
-            {
-                if (_instance == null)
-                {
-                    // Found lazily when asked for before any OnEnable has run; null if none is
-                    // loaded.
-                    _instance = FindObjectOfType(typeof(InAppManager)) as InAppManager;
-                }
-                return _instance;
-            }
-        }
-
         public delegate void ItemPurchased(bool isPurchased, string sku);
         /// <summary>
         /// Static, so subscribers persist across scene loads and must remove themselves when done.
         /// </summary>
         public static event ItemPurchased itemPurchasedCallBack;
-
-        void OnEnable()
-        {
-            // The first instance survives scene loads, even when Instance found it before this ran.
-            // A later copy destroys its whole GameObject.
-            if (_instance == null || _instance == this)
-            {
-                _instance = this;
-                DontDestroyOnLoad(gameObject);
-            }
-            else
-            {
-                Destroy(gameObject);
-            }
-        }
 
         void Start()
         {

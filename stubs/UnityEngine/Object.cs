@@ -72,11 +72,5 @@ namespace UnityEngine
         }
     }
 
-    public class ScriptableObject : Object
-    {
-        public static T CreateInstance<T>() where T : ScriptableObject
-        {
-            return (T)Serializer.CreateAsset(typeof(T));
-        }
-    }
+    public class ScriptableObject : Object { }
 }

@@ -31,23 +31,22 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool isTrigger;
-        public Vector3 center;
         public Vector3 size = Vector3.one;
 
-        internal Vector3 Min { get { return transform.position + center - size / 2; } }
-        internal Vector3 Max { get { return transform.position + center + size / 2; } }
+        internal Vector3 Min { get { return transform.position - size / 2; } }
+        internal Vector3 Max { get { return transform.position + size / 2; } }
     }
 
     public class BoxCollider : Collider { }
 
     public class Rigidbody : Component
     {
-        public float mass = 1;
         public Vector3 velocity;
 
+        /// <summary>Of a unit mass: an impulse adds to the velocity at once, a force over a fixed step.</summary>
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
-            velocity += mode == ForceMode.Impulse ? force / mass : force * Time.fixedDeltaTime / mass;
+            velocity += mode == ForceMode.Impulse ? force : force * Time.fixedDeltaTime;
         }
     }
 

@@ -24,7 +24,6 @@ public class DrawLinePuzzleHandler : MonoBehaviour
     private Camera activeCamera;
     private bool isPuzzleEnded;
     private GameObject selectedObject;
-    // Mended: dropped an unused field of the missing type ButtonProperties.
     public bool isShowHints;
     public GameObject[] arrowHints;
     /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-// Mended: dropped "using VIDE_Data;", a dialogue kit that no line here uses.
 using AdsManagerManual;
 
 public class GamePlayPanelsHandler : BaseUi

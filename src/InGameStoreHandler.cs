@@ -101,9 +101,9 @@ public class InGameStoreHandler : MonoBehaviour
         // Unsubscribes first so a handler added by several presses detaches one at a time.
         AdsManager.rewardedVideoCallBack -= RewardedVideoCallBack;
         
-        if (result == RewardedVideoResult.Completed) // Mended: read Finished, but AdsManager reports Completed.
+        if (result == RewardedVideoResult.Completed)
         {
-            if (type == RewardType.Cash) // Mended: read cashReward, but the no-cash dialogue's video asks for Cash.
+            if (type == RewardType.Cash)
             {
                 // This dialogue call has no null check on DialogueManager, unlike the Failed and
                 // Skipped branches.

@@ -89,12 +89,14 @@ public class MenuTests : GameTest
     public void LoadingScreen_ShowsTheLoadOfTheNextScene()
     {
         StartGame();
-        Dialogues.showLoading("GamePlay");
+        Func<string, int> printed = Printed();
+        Dialogues.showLoading("Gameplay");
         Frame();
         Assert.Equal("25 %", TextOf("LoadingPercentage"));
         Assert.Equal(0.25f, Find<Image>("LoadingScreenBar").fillAmount);
         Frame(4);
         Assert.Equal("GamePlay", Scene);
+        Assert.Equal(1, printed("AdMob interstitial shown"));
     }
 
     // J2

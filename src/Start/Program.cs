@@ -12,6 +12,9 @@ public static class Program
         Engine.RegisterScene("MainMenu", MainMenuScene.Create);
         Engine.RegisterScene("GamePlay", GamePlayScene.Create);
         Engine.RegisterScene("TouchDemo", TouchDemoScene.Create);
+        // Mission2 and Mission3 hold only art, which is not rebuilt: blank placeholders.
+        Engine.RegisterScene("Mission2", () => { });
+        Engine.RegisterScene("Mission3", () => { });
     }
 
     public static void Main(string[] args)

@@ -487,7 +487,7 @@ namespace UnityEngine.StandIn
 
         internal static void RequestLoad(string name, LoadSceneMode mode)
         {
-            int index = scenes.FindIndex(s => s.name == name);
+            int index = scenes.FindIndex(s => string.Equals(s.name, name, StringComparison.OrdinalIgnoreCase));
             if (index < 0)
                 Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings.");
             else
@@ -504,7 +504,7 @@ namespace UnityEngine.StandIn
 
         internal static AsyncOperation LoadAsync(string name)
         {
-            int index = scenes.FindIndex(s => s.name == name);
+            int index = scenes.FindIndex(s => string.Equals(s.name, name, StringComparison.OrdinalIgnoreCase));
             AsyncOperation op = new AsyncOperation();
             if (index < 0)
                 Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings.");

@@ -173,10 +173,12 @@ public class GPGSDataRecorder : ScriptableObject
 
     /// <summary>
     /// Once completed, further amounts are ignored, so achievedYet stops at the first value that
-    /// reached the target, e.g. target 10, adds of 6 then 6 leave 12.
+    /// reached the target, e.g. target 10, adds of 6 then 6 leave 12. Amounts made while signed in
+    /// are sent at once and not kept, so the replay does not send them again.
     /// </summary>
     private void AddIncrementalAchievement(IncrementalAchievements achievementType,int amount)
     {
+        if (GPGSHandler.Instance != null && GPGSHandler.Instance.IsGPGSConnected()) return;
         currentIncrementalAchievement = FindIncrementalAchievement(achievementType);
         if (currentIncrementalAchievement != null)
         {
@@ -204,9 +206,8 @@ public class GPGSDataRecorder : ScriptableObject
     }
 
     /// <summary>
-    /// Records locally first and then, only when connected, sends the same amounts online, so
-    /// offline kills are kept for later replay. A grenade kill skips the head/body and weapon
-    /// tallies entirely.
+    /// Sends the amounts online when connected; only those made offline are kept for later
+    /// replay. A grenade kill skips the head/body and weapon tallies entirely.
     /// </summary>
     public void EnemyKillAchievement(bool isGrenadeKill, bool isHeadShot, string gunName, int amount)
     {        
@@ -623,6 +624,13 @@ public class GPGSDataRecorder : ScriptableObject
                 {
                     if(achievementData.isAchievementDone)
                     GPGSHandler.Instance.UnlockAchievement("ACHIEVEMENT_ID_FIND_SNIPER", false);
+                }
+                break;
+            case OneTimeAchievements.FindAK47:
+                if (GPGSHandler.Instance != null)
+                {
+                    if(achievementData.isAchievementDone)
+                    GPGSHandler.Instance.UnlockAchievement("ACHIEVEMENT_ID_FIND_AK47", false);
                 }
                 break;
             case OneTimeAchievements.kill1Enemy:

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using AdsManagerManual;
 using DialogueManagerManual;
 using InAppManagerManual;
 using UnityEngine;
@@ -77,10 +78,24 @@ public class MenuTests : GameTest
         Assert.Null(Engine.Find("DialogueBox(Clone)"));
 
         Func<string, int> printed = Printed();
-        Dialogues.ShowDialogueBox("Reward", "Watch?", "Watch", "watch_video");
-        Find<Button>("AcceptButton").OnPointerClick(null);
-        Frame();
-        Assert.Equal(1, printed("AdMob rewarded video shown"));
+        List<RewardedVideoResult> results = new List<RewardedVideoResult>();
+        AdsManager.OnRewardedVideo heard = (type, result, value) => results.Add(result);
+        AdsManager.rewardedVideoCallBack += heard;
+        try
+        {
+            for (int video = 1; video <= 2; video++)
+            {
+                Dialogues.ShowDialogueBox("Reward", "Watch?", "Watch", "watch_video");
+                Find<Button>("AcceptButton").OnPointerClick(null);
+                Frame();
+            }
+        }
+        finally
+        {
+            AdsManager.rewardedVideoCallBack -= heard;
+        }
+        Assert.Equal(2, printed("AdMob rewarded video shown"));
+        Assert.Equal(new[] { RewardedVideoResult.Completed, RewardedVideoResult.Completed }, results);
         Assert.Null(Engine.Find("DialogueBox(Clone)"));
     }
 
@@ -584,6 +599,9 @@ public class MenuTests : GameTest
         Menu.Achievement();
         Assert.Equal(1, printed("Achievement ACHIEVEMENT_ID_KILL_FIRST_ENEMY_SNIPER: unlocked"));
         Assert.Equal(1, printed("Achievement ACHIEVEMENT_ID_KILLS_HEADSHOT: 1 steps"));
+        Find<GPGSHandler>("GPGSHandler").Connect(false, null);
+        Menu.Achievement();
+        Assert.Equal(2, printed("Achievement ACHIEVEMENT_ID_KILLS_HEADSHOT: 1 steps"));
     }
 
     [Fact]
@@ -595,6 +613,7 @@ public class MenuTests : GameTest
         Recorder.EnemyKillAchievement(false, false, "AK47", 2);
         Recorder.EnemyKillAchievement(true, false, "AK47", 1);
         Recorder.AddPickUpAchievement(GPGSDataRecorder.OneTimeAchievements.FindAmmo);
+        Recorder.AddPickUpAchievement(GPGSDataRecorder.OneTimeAchievements.FindAK47);
         services.AddLeaderBoardScore(50);
         Engine.Run(4);
         services.Connect(false, null);
@@ -607,6 +626,7 @@ public class MenuTests : GameTest
         Assert.Equal(1, printed("ACHIEVEMENT_ID_KILLS_GRENADE: 1 steps"));
         Assert.Equal(1, printed("ACHIEVEMENT_ID_KILL_FIRST_ENEMY_AK47: unlocked"));
         Assert.Equal(1, printed("ACHIEVEMENT_ID_FIND_AMMO: unlocked"));
+        Assert.Equal(1, printed("ACHIEVEMENT_ID_FIND_AK47: unlocked"));
         Assert.Equal(0, printed("HEADSHOT"));
         Assert.Equal(1, printed("Leaderboard: no scores"));
         services.AddLeaderBoardScore(10);

@@ -46,6 +46,11 @@ namespace AdsManagerManual
         public bool isBannerLoaded = false;
         public bool isInterstitialLoaded = false;
         public bool isAdmobRewardedVideoLoaded = false;
+        /// <summary>
+        /// Set when the AdMob rewarded video on screen grants its reward, so its close is not
+        /// reported as Skipped.
+        /// </summary>
+        private bool isAdmobRewardGranted = false;
 
 
         private BannerView bannerView;
@@ -288,9 +293,14 @@ namespace AdsManagerManual
         {
             if (ShowCallBacks)
                 AdmobCallBack.text += "\nHandleAdClosed event received";
-            // Closing marks the interstitial unloaded and this class never requests another, so
-            // later On* calls fall through to the other networks.
+            // A shown interstitial is used up: until the next one loads, On* calls fall through to
+            // the other networks.
             isInterstitialLoaded = false;
+            interstitial.Destroy();
+            RequestInterstitial();
+            interstitial.OnAdLoaded += HandleOnAdLoaded;
+            interstitial.OnAdFailedToLoad += HandleOnAdFailedToLoad;
+            interstitial.OnAdClosed += HandleOnAdClosed;
         }
 
         /*
@@ -341,8 +351,7 @@ namespace AdsManagerManual
             string type = args.Type;
             double amount = args.Amount;
 
-            // Listeners can get Completed here and then Skipped when the same video closes,
-            // because the close handler always reports Skipped.
+            isAdmobRewardGranted = true;
             rewardedVideoResult = RewardedVideoResult.Completed;
             if (rewardedVideoCallBack != null)
             {
@@ -356,15 +365,19 @@ namespace AdsManagerManual
 
         public void HandleRewardBasedVideoClosed(object sender, System.EventArgs args)
         {
-            // Closing always reports Skipped, whether or not the reward was granted.
+            // A video that granted its reward has reported Completed already; only an early close
+            // is reported as Skipped.
             rewardedVideoResult = RewardedVideoResult.Skipped;
-            if (rewardedVideoCallBack != null)
+            if (!isAdmobRewardGranted && rewardedVideoCallBack != null)
             {
                 rewardedVideoCallBack(this.rewardType, this.rewardedVideoResult, this.rewardedVideoValue);
             }
+            isAdmobRewardGranted = false;
 
             if (ShowCallBacks)
                 AdmobCallBack.text += "\nHandleRewardBasedVideoClosed event received";
+            // A shown video is used up, so the next one is requested.
+            RequestRewardBasedVideo();
         }
 
         #endregion
@@ -744,14 +757,15 @@ namespace AdsManagerManual
         //Testing
         public void ShowRewardedManual()
         {
-            // Subscribes before showing so the result of this request reaches callBack.
+            // Subscribes before showing so the result of this request reaches callBack, once
+            // however often it is pressed while no video is ready.
+            rewardedVideoCallBack -= callBack;
             rewardedVideoCallBack += callBack;
             ShowRewardedVideo(RewardType.Cash, 100);
         }
         void callBack(RewardType _type, RewardedVideoResult _result, int _value)
         {
-            // Removes itself on the first result, so the Skipped that follows an AdMob completion
-            // does not open a second dialog.
+            // Removes itself on the first result, so each request opens one dialog.
             rewardedVideoCallBack -= callBack;
             string message = string.Empty;
             if (_result == RewardedVideoResult.Completed)

@@ -2,6 +2,7 @@ using DialogueManagerManual.Dialogues;
 using DialogueManagerManual.Loading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 namespace DialogueManagerManual
 {
@@ -62,6 +63,7 @@ namespace DialogueManagerManual
             // the canvas.
             _dialogue.transform.SetParent(CanvasObj.transform, false);
             _dialogue.GetComponent<DialogueBox>().ShowDialogueBox(_title, _description, _btnAction);
+            _dialogue.GetComponent<DialogueBox>().acceptBtn.GetComponentInChildren<Text>().text = _btnText;
 
         }
 

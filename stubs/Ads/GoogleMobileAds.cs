@@ -177,7 +177,7 @@ namespace GoogleMobileAds.Api
             });
         }
 
-        /// <summary>Plays the video to the end: raises OnAdRewarded, then OnAdClosed. It stays loaded.</summary>
+        /// <summary>Plays a loaded video to the end: raises OnAdRewarded, then OnAdClosed; it must be loaded again to show again.</summary>
         public void Show()
         {
             if (!loaded)
@@ -185,6 +185,7 @@ namespace GoogleMobileAds.Api
                 Debug.Log("AdMob rewarded video not loaded");
                 return;
             }
+            loaded = false;
             Debug.Log("AdMob rewarded video shown");
             if (OnAdRewarded != null)
                 OnAdRewarded(this, new Reward { Type = "Reward", Amount = 1 });

@@ -152,6 +152,7 @@ namespace UnityEngine
         public Component GetComponent(Type type) { return go.GetComponent(type); }
         public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
+        public T GetComponentInChildren<T>() { return go.GetComponentsInChildren<T>().FirstOrDefault(); }
     }
 
     public class Behaviour : Component

@@ -84,8 +84,8 @@ public class BaseUi : MonoBehaviour
 		{
 			AdsManager.Instance.UpdateAnalytics ("NextPress_" + GameController.instance.GetCurrentLevel ());
 			if (GameControllerMainMenu.Instance) {
-				// Only set when both controllers exist. The check below reads Instance directly
-				// and needs GameControllerMainMenu to be present.
+				// Only set when both controllers exist. Without the main menu's controller the
+				// check below reloads the gameplay scene.
 				GameControllerMainMenu.Instance.selectedLevel = GameController.instance.GetCurrentLevel () + 1;
 			}
 		}
@@ -93,15 +93,16 @@ public class BaseUi : MonoBehaviour
 		Time.timeScale = 1;
 
 		// Past level 15 there is no next level, so the player returns to the main menu.
-		if (GameControllerMainMenu.Instance.selectedLevel >= 16) {
+		if (GameControllerMainMenu.Instance && GameControllerMainMenu.Instance.selectedLevel >= 16) {
 			SceneManager.LoadScene ("MainMenu");
 		}
 
 		else {
+			SceneManager.LoadScene (SceneManager.GetActiveScene ().buildIndex);
 			if (GameController.instance && GameController.instance.GetCurrentMission () == 1) 
 			{
-				// The next mission scene is loaded additively before the active scene is reloaded
-				// by index.
+				// The active scene is reloaded by index first, so the mission scene added beside it
+				// is not unloaded by that reload.
 				SceneManager.LoadScene ("Mission2", LoadSceneMode.Additive);
 			}
 
@@ -109,7 +110,6 @@ public class BaseUi : MonoBehaviour
 			{
 				SceneManager.LoadScene ("Mission3", LoadSceneMode.Additive);
 			}
-			SceneManager.LoadScene (SceneManager.GetActiveScene ().buildIndex);
 			Resources.UnloadUnusedAssets ();
 		}
 	}

@@ -95,7 +95,7 @@ public class GameControllerMainMenu : Singleton<GameControllerMainMenu> {
             {
                 PlayerPrefs.SetString("missions_levels", currentMission + "_" + (currentLevel + 1));
             }
-            else if (currentLevel >= 15 && currentMission == 0)
+            else if (currentLevel >= 15 && currentMission < 2)
             {
                 UnlockNextMission();
             }

@@ -37,7 +37,8 @@ public class InGameStoreHandler : MonoBehaviour
             else
             {
                 // Subscribed before the dialogue opens, so declining the video leaves the handler
-                // attached and it will receive the next rewarded-video result.
+                // attached, once, and it will receive the next rewarded-video result.
+                AdsManager.rewardedVideoCallBack -= RewardedVideoCallBack;
                 AdsManager.rewardedVideoCallBack += RewardedVideoCallBack;
                 if (DialogueManager.Instance)
                 {
@@ -81,6 +82,7 @@ public class InGameStoreHandler : MonoBehaviour
         }
         if (AdsManager.Instance)
         {
+            AdsManager.rewardedVideoCallBack -= RewardedVideoCallBack;
             AdsManager.rewardedVideoCallBack += RewardedVideoCallBack;
             // Requests an item-unlock reward worth 100. The reward type picks the branch taken in
             // the callback.
@@ -98,7 +100,7 @@ public class InGameStoreHandler : MonoBehaviour
 
     private void RewardedVideoCallBack(RewardType type, RewardedVideoResult result,int value)
     {
-        // Unsubscribes first so a handler added by several presses detaches one at a time.
+        // Unsubscribes first, so the next result is not handled unless a press subscribes again.
         AdsManager.rewardedVideoCallBack -= RewardedVideoCallBack;
         
         if (result == RewardedVideoResult.Completed)

@@ -378,6 +378,21 @@ public class MainMenuHandler : MonoBehaviour
             case "Turkish":
                 dropDown.value = 8;
                 break;
+            case "Arabic":
+                dropDown.value = 9;
+                break;
+            case "Urdu":
+                dropDown.value = 10;
+                break;
+            case "Indian":
+                dropDown.value = 11;
+                break;
+            case "Indonesia":
+                dropDown.value = 12;
+                break;
+            case "Brazil":
+                dropDown.value = 13;
+                break;
 
             default:
                 break;

@@ -62,14 +62,11 @@ public class MissionHandler : MonoBehaviour
     {
         int currentUnlockLevel = Singleton<GameControllerMainMenu>.Instance.CurrentUnlockMission();
 
-        if (currentUnlockLevel <= missionLocks.Length)
+        for (int i = 0; i <= currentUnlockLevel && i < missionLocks.Length; i++)
         {
-            for (int i = 0; i <= currentUnlockLevel && i < missionLocks.Length; i++)
-            {
-                missionLocks[i].SetActive(false);
+            missionLocks[i].SetActive(false);
 
-                Debug.Log("val is : " + currentUnlockLevel);
-            }
+            Debug.Log("val is : " + currentUnlockLevel);
         }
     }
 }

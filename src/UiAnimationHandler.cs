@@ -55,7 +55,7 @@ public class UiAnimationHandler : MonoBehaviour {
 			if (isPingPong) {
 				LeanTween.move (GetComponent<RectTransform> (), endPosition, speed).setEase (movementType).setLoopPingPong();
 			}
-			if (isInLoop) {
+			else if (isInLoop) {
 				LeanTween.move (GetComponent<RectTransform> (), endPosition, speed).setEase (movementType).setLoopCount(10);
 			}
 			else {

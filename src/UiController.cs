@@ -182,7 +182,7 @@ public	void Testing()
 	public void EnableMiniGame(bool isEnable)
 	{
 		if (GameController.instance) {
-			GameController.instance.EnableMiniGameController (true);
+			GameController.instance.EnableMiniGameController (isEnable);
 		}
 	}
 	public void EnableControllerHUD(bool isEnable)

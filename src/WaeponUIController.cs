@@ -268,14 +268,14 @@ public class WaeponUIController : MonoBehaviour
     private void UpdateWeaponUpGrades()
     {
         int v = GameControllerMainMenu.Instance.weaponHandler.GetDamageUpgradePrice(selectedWeapon);
-        // 3866 is the value that hides a stat's price label. Once hidden, the label is not
-        // re-shown here when another weapon is selected.
+        // 3866 is the value that hides a stat's price label; any other price shows it again.
         if (v == 3866)
         {
             damageUpgradeText.transform.parent.transform.gameObject.SetActive(false);
         }
         else
         {
+            damageUpgradeText.transform.parent.transform.gameObject.SetActive(true);
             damageUpgradeText.text = string.Empty + v;
         }
         v = GameControllerMainMenu.Instance.weaponHandler.GetCriticalUpgradePrice(selectedWeapon);
@@ -285,6 +285,7 @@ public class WaeponUIController : MonoBehaviour
         }
         else
         {
+            criticalUpgradeText.transform.parent.transform.gameObject.SetActive(true);
             criticalUpgradeText.text = string.Empty + v;
         }
         v = GameControllerMainMenu.Instance.weaponHandler.GetAccurateUpgradePrice(selectedWeapon);
@@ -294,6 +295,7 @@ public class WaeponUIController : MonoBehaviour
         }
         else
         {
+            accurateUpgradeText.transform.parent.transform.gameObject.SetActive(true);
             accurateUpgradeText.text = string.Empty + v;
         }
 

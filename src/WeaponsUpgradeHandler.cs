@@ -153,11 +153,11 @@ public class WeaponsUpgradeHandler : MonoBehaviour
 			return -1f;
         }
 
-		// Level n returns tier n, and once n reaches the table length it returns the last tier.
-		// Example: with 3 tiers, levels 0 to 2 return tiers 0 to 2 and level 3 returns tier 2.
+		// Level n returns tier n - 1, the last one bought. Example: with 3 tiers, levels 1 to 3
+		// return tiers 0 to 2.
 		if (GetDamageUpgradeInfo(index)  < weaponsData[index].damageData.Length)
 		{
-			return weaponsData[index].damageData[GetDamageUpgradeInfo(index)].sliderValue;
+			return weaponsData[index].damageData[GetDamageUpgradeInfo(index) - 1].sliderValue;
 		}
 		return weaponsData[index].damageData[GetDamageUpgradeInfo(index)-1].sliderValue;
 	}
@@ -169,11 +169,11 @@ public class WeaponsUpgradeHandler : MonoBehaviour
 		{
 			return weaponsData[index].damageData[0].sliderValue;
 		}
-		// Returns -1 when the next tier is past the end. Example: with 3 tiers, level 1 gives tier
-		// 2 and level 2 gives -1.
-		if (GetDamageUpgradeInfo(index) + 1 < weaponsData[index].damageData.Length)
+		// Level n gives tier n, the one charged next, and -1 once every tier is bought. Example:
+		// with 3 tiers, level 1 gives tier 1 and level 3 gives -1.
+		if (GetDamageUpgradeInfo(index) < weaponsData[index].damageData.Length)
 		{
-			return weaponsData[index].damageData[GetDamageUpgradeInfo(index) + 1].sliderValue;
+			return weaponsData[index].damageData[GetDamageUpgradeInfo(index)].sliderValue;
 		}
 		return -1;
 	}
@@ -186,9 +186,9 @@ public class WeaponsUpgradeHandler : MonoBehaviour
 		{
 			return weaponsData[index].criticalData[0].sliderValue;
 		}
-		if (GetCriticalUpgradeInfo(index) + 1 < weaponsData[index].criticalData.Length)
+		if (GetCriticalUpgradeInfo(index) < weaponsData[index].criticalData.Length)
 		{
-			return weaponsData[index].criticalData[GetCriticalUpgradeInfo(index) + 1].sliderValue;
+			return weaponsData[index].criticalData[GetCriticalUpgradeInfo(index)].sliderValue;
 		}
 		return -1;
 	}
@@ -201,9 +201,9 @@ public class WeaponsUpgradeHandler : MonoBehaviour
 		{
 			return weaponsData[index].accurateData[0].sliderValue;
 		}
-		if (GetAccurateUpgradeInfo(index) + 1 < weaponsData[index].accurateData.Length)
+		if (GetAccurateUpgradeInfo(index) < weaponsData[index].accurateData.Length)
 		{
-			return weaponsData[index].accurateData[GetAccurateUpgradeInfo(index) + 1].sliderValue;
+			return weaponsData[index].accurateData[GetAccurateUpgradeInfo(index)].sliderValue;
 		}
 		return -1;
 	}
@@ -217,7 +217,7 @@ public class WeaponsUpgradeHandler : MonoBehaviour
 		}
 		if (GetCriticalUpgradeInfo(index) < weaponsData[index].criticalData.Length)
 		{
-			return weaponsData[index].criticalData[GetCriticalUpgradeInfo(index)].sliderValue;
+			return weaponsData[index].criticalData[GetCriticalUpgradeInfo(index) - 1].sliderValue;
 		}
 		return weaponsData[index].criticalData[GetCriticalUpgradeInfo(index) - 1].sliderValue;
 	}
@@ -230,7 +230,7 @@ public class WeaponsUpgradeHandler : MonoBehaviour
 		}
 		if (GetAccurateUpgradeInfo(index) < weaponsData[index].accurateData.Length)
 		{
-			return weaponsData[index].accurateData[GetAccurateUpgradeInfo(index)].sliderValue;
+			return weaponsData[index].accurateData[GetAccurateUpgradeInfo(index) - 1].sliderValue;
 		}
 		return weaponsData[index].accurateData[GetAccurateUpgradeInfo(index) - 1].sliderValue;
 	}

@@ -423,6 +423,12 @@ public class GamePlayTests : GameTest
         Engine.Frame();
         Assert.False(Active("MissionLock2"));
         Assert.True(Active("MissionLock3"));
+
+        Engine.Reset();
+        Engine.Play("GamePlay");
+        Find<LevelCompleteUiHandler>("LevelCompletePanel").NextPress();
+        Engine.Run(1);
+        Assert.Equal("GamePlay", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
     }
 
     [Fact]
@@ -518,6 +524,9 @@ public class GamePlayTests : GameTest
 
         Store.GunButtonPress(Find<InGameStoreButtonsType>("StoreAK47Button"));
         Assert.Equal("5 times", TextOf("StoreWatchVideoButtonLabel"));
+        Store.CashBuyPress();
+        Find<DialogueManagerManual.Dialogues.DialogueBox>("DialogueBox(Clone)").ClosePanel();
+        Engine.Frame();
         Store.WatchVideoPress();
         Engine.Frame();
         Assert.Equal("4 times", TextOf("StoreWatchVideoButtonLabel"));

@@ -215,6 +215,12 @@ public class MenuTests : GameTest
         Find<MissionHandler>("MissionsScreen").SelectedMission(1);
         Assert.False(Active("LevelLock1"));
         Assert.True(Active("LevelLock2"));
+        PlayerPrefs.SetString("missions_levels", "4_0");
+        Find<LevelHandler>("LevelsScreen").Back();
+        Assert.False(Active("MissionLock3"));
+        PlayerPrefs.SetString("missions_levels", "1_15");
+        FinishLevel(1, 15);
+        Assert.Equal("2_0", PlayerPrefs.GetString("missions_levels"));
     }
 
     // J4
@@ -404,7 +410,7 @@ public class MenuTests : GameTest
         Assert.True(Active("SelectedButton"));
         Assert.True(Active("DamageUpgradeButton"));
         shop.DamageBuy();
-        Assert.Equal(0.6, Fill("DamageBar"));
+        Assert.Equal(0.3, Fill("DamageBar"));
         Assert.Equal("200", TextOf("DamagePrice"));
         Assert.Equal("0", TextOf("TotalCash"));
     }
@@ -412,7 +418,7 @@ public class MenuTests : GameTest
     [Fact]
     public void WeaponTiers_PricesRiseToTheLastTierAndShortCashBuysNothing()
     {
-        Cash(650);
+        Cash(920);
         StartGame();
         WaeponUIController shop = WeaponShop();
         Assert.False(Active("BuyButton"));
@@ -421,21 +427,31 @@ public class MenuTests : GameTest
         Assert.Equal(0.3, Fill("NextDamageBar"));
         Assert.Equal("100", TextOf("DamagePrice"));
         shop.DamageBuy();
-        Assert.Equal(0.9, Fill("NextDamageBar"));
+        Assert.Equal(0.3, Fill("DamageBar"));
+        Assert.Equal(0.6, Fill("NextDamageBar"));
         Assert.Equal("200", TextOf("DamagePrice"));
+        shop.DamageBuy();
+        Assert.Equal(0.6, Fill("DamageBar"));
+        Assert.Equal(0.9, Fill("NextDamageBar"));
+        Assert.Equal("300", TextOf("DamagePrice"));
         shop.DamageBuy();
         Assert.Equal(0.9, Fill("DamageBar"));
         Assert.Equal(0, Fill("NextDamageBar"));
-        Assert.Equal("300", TextOf("DamagePrice"));
-        shop.DamageBuy();
         Assert.False(Active("DamagePriceTag"));
         Assert.Equal(3, PlayerPrefs.GetInt("Weapon_0DamageUpdate"));
         shop.CriticalBuy();
-        Assert.Equal(0, Fill("CriticalBar"));
+        shop.AccurateBuy();
+        Assert.Equal(0.3, Fill("CriticalBar"));
+        Assert.Equal(0.6, Fill("NextCriticalBar"));
+        Assert.Equal(0.3, Fill("AccuracyBar"));
+        Assert.Equal(0.6, Fill("NextAccuracyBar"));
+        shop.CriticalBuy();
+        Assert.Equal(0.3, Fill("CriticalBar"));
         Assert.Equal("50", TextOf("TotalCash"));
         shop.EquipWeapon();
         Assert.True(Active("SelectedButton"));
         shop.SelectWeapon(1);
+        Assert.True(Active("DamagePriceTag"));
         shop.BuyWeapon();
         Assert.True(Active("BuyButton"));
         Assert.Equal(0, Find<WeaponsUpgradeHandler>("WeaponsUpgradeHandler").GetSelectedWeapon());

@@ -16,7 +16,7 @@ public class CubeSelect : MonoBehaviour {
 	
 
 	
-	void OnDestroy(){
+	void OnDisable(){
 
 				
 		EasyTouch.On_SimpleTap -= On_SimpleTap;

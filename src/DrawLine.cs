@@ -75,10 +75,10 @@ public class DrawLine : MonoBehaviour
 
     private void DrawLineContinuously()
     {
-        if(counter < dist)
+        if(counter < 1)
         {
-            // With lineSpeed 5 each call adds 0.02. Lerp clamps counter to 0..1, so x never
-            // exceeds dist.
+            // counter is the drawn fraction of the line: with lineSpeed 5 each call adds 0.02,
+            // whatever the length, and the line is complete when it reaches 1.
             counter += .1f / lineSpeed;
             x = Mathf.Lerp(0, dist, counter);
 

@@ -82,7 +82,8 @@ public class TerroristAI : MonoBehaviour
     void Start()
     {
         // Waypoints are taken in child order, which sets the patrol order when isRandom is false.
-        for (int a = 0; a < wayPoints.childCount; a++)
+        // A soldier that does not patrol may have no waypoint parent.
+        for (int a = 0; wayPoints != null && a < wayPoints.childCount; a++)
         {
             totalWaypoints.Add(wayPoints.GetChild(a));
         }
@@ -203,6 +204,7 @@ public class TerroristAI : MonoBehaviour
                 else
                 {
                     Debug.DrawRay(muzzle.transform.position, fwd, Color.yellow);
+                    muzzle.SetActive(false);
                 }
             }
             else
@@ -234,8 +236,12 @@ public class TerroristAI : MonoBehaviour
 
         NavMeshHit hit;
 
-        // Searches up to radius for the nearest NavMesh point, using area mask 1.
-        NavMesh.SamplePosition(randomPoint, out hit, radius, 1);
+        // Searches up to radius for the nearest NavMesh point, using area mask 1. Without one the
+        // soldier heads for the player.
+        if (!NavMesh.SamplePosition(randomPoint, out hit, radius, 1))
+        {
+            return PlayerTarget.position;
+        }
 
         Vector3 finalPosition = hit.position;
 

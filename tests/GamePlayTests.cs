@@ -439,7 +439,7 @@ public class GamePlayTests : GameTest
         Engine.Run(0.6f);
         float end = Find<LineRenderer>("Line1").GetPosition(1).x;
         Assert.True(end > 997.1f && end < 999.5f, "line 1 ends at " + end);
-        Engine.Run(3);
+        Engine.Run(1);
         Assert.False(Active("Line1"));
         Assert.Equal("2", TextOf("Chances"));
         PuzzleUiHandler ui = Find<PuzzleUiHandler>("PuzzleUi");

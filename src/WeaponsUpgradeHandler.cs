@@ -155,10 +155,6 @@ public class WeaponsUpgradeHandler : MonoBehaviour
 
 		// Level n returns tier n - 1, the last one bought. Example: with 3 tiers, levels 1 to 3
 		// return tiers 0 to 2.
-		if (GetDamageUpgradeInfo(index)  < weaponsData[index].damageData.Length)
-		{
-			return weaponsData[index].damageData[GetDamageUpgradeInfo(index) - 1].sliderValue;
-		}
 		return weaponsData[index].damageData[GetDamageUpgradeInfo(index)-1].sliderValue;
 	}
 	#region NextDamageSliderValue:
@@ -215,10 +211,6 @@ public class WeaponsUpgradeHandler : MonoBehaviour
 		{
 			return -1f;
 		}
-		if (GetCriticalUpgradeInfo(index) < weaponsData[index].criticalData.Length)
-		{
-			return weaponsData[index].criticalData[GetCriticalUpgradeInfo(index) - 1].sliderValue;
-		}
 		return weaponsData[index].criticalData[GetCriticalUpgradeInfo(index) - 1].sliderValue;
 	}
 
@@ -227,10 +219,6 @@ public class WeaponsUpgradeHandler : MonoBehaviour
 		if (!PlayerPrefs.HasKey("Weapon_" + index + "AccurateUpdate"))
 		{
 			return -1f;
-		}
-		if (GetAccurateUpgradeInfo(index) < weaponsData[index].accurateData.Length)
-		{
-			return weaponsData[index].accurateData[GetAccurateUpgradeInfo(index) - 1].sliderValue;
 		}
 		return weaponsData[index].accurateData[GetAccurateUpgradeInfo(index) - 1].sliderValue;
 	}

@@ -36,7 +36,7 @@ public class LevelHandler : MonoBehaviour
     {
         if (Input.GetKeyUp(KeyCode.Escape))
         {
-            Singleton<GameControllerMainMenu>.Instance.uiScreenHandler.ShowBackScreen();
+            GameControllerMainMenu.Instance.uiScreenHandler.ShowBackScreen();
         }
     }
 
@@ -53,7 +53,7 @@ public class LevelHandler : MonoBehaviour
 
     public void Back()
     {
-        Singleton<GameControllerMainMenu>.Instance.uiScreenHandler.ShowBackScreen();
+        GameControllerMainMenu.Instance.uiScreenHandler.ShowBackScreen();
     }
 
     /// <summary>
@@ -64,8 +64,8 @@ public class LevelHandler : MonoBehaviour
         if(SoundController.Instance)
             SoundController.Instance.PlayButtonClickSound();
 
-        if (Singleton<GameControllerMainMenu>.Instance)
-            Singleton<GameControllerMainMenu>.Instance.selectedLevel = choice;
+        if (GameControllerMainMenu.Instance)
+            GameControllerMainMenu.Instance.selectedLevel = choice;
         
         OpenLevelPanel();
 
@@ -79,7 +79,7 @@ public class LevelHandler : MonoBehaviour
 
     void SetPanelDesription()
     {
-        levelNumber.text = "" + Singleton<GameControllerMainMenu>.Instance.selectedLevel;
+        levelNumber.text = "" + GameControllerMainMenu.Instance.selectedLevel;
     }
 
     /// <summary>
@@ -88,8 +88,8 @@ public class LevelHandler : MonoBehaviour
     /// </summary>
     public void LoadLevel()
     {
-        if (AdsManager.Instance && Singleton<GameControllerMainMenu>.Instance)
-            AdsManager.Instance.UpdateAnalytics("GamePlayLoaded_" + Singleton<GameControllerMainMenu>.Instance.selectedLevel);
+        if (AdsManager.Instance && GameControllerMainMenu.Instance)
+            AdsManager.Instance.UpdateAnalytics("GamePlayLoaded_" + GameControllerMainMenu.Instance.selectedLevel);
 
         if(SoundController.Instance)
             SoundController.Instance.PlayButtonClickSound();
@@ -112,7 +112,7 @@ public class LevelHandler : MonoBehaviour
     /// </summary>
     public void HideLocks()
     {
-        int unlockedLevels = Singleton<GameControllerMainMenu>.Instance.GetCurrentUnlockLevels();
+        int unlockedLevels = GameControllerMainMenu.Instance.GetCurrentUnlockLevels();
 
         Debug.Log("i got unlock levels : " + unlockedLevels);
 

@@ -42,9 +42,9 @@ public class MainMenuHandler : MonoBehaviour
     void Start()
     {
         // update top bar ui
-        if (Singleton<GameControllerMainMenu>.Instance.topBarUiController != null)
+        if (GameControllerMainMenu.Instance.topBarUiController != null)
         {
-            Singleton<GameControllerMainMenu>.Instance.topBarUiController.UpdateTopBarUi();
+            GameControllerMainMenu.Instance.topBarUiController.UpdateTopBarUi();
         }
         // set saved language
         SetLanguage();
@@ -82,11 +82,11 @@ public class MainMenuHandler : MonoBehaviour
         if (SoundController.Instance)
             SoundController.Instance.PlayButtonClickSound();
 
-        if (Singleton<GameControllerMainMenu>.Instance)
+        if (GameControllerMainMenu.Instance)
         {
             // SetScreen indices used here (1 exit, 2 settings, 3 play, 5 store, 6 language) must
             // match the screens set up in uiScreenHandler.
-            Singleton<GameControllerMainMenu>.Instance.uiScreenHandler.SetScreen(3);
+            GameControllerMainMenu.Instance.uiScreenHandler.SetScreen(3);
         }
     }
 
@@ -95,9 +95,9 @@ public class MainMenuHandler : MonoBehaviour
         if (SoundController.Instance)
             SoundController.Instance.PlayButtonClickSound();
 
-        if (Singleton<GameControllerMainMenu>.Instance)
+        if (GameControllerMainMenu.Instance)
         {
-            Singleton<GameControllerMainMenu>.Instance.uiScreenHandler.SetScreen(2);
+            GameControllerMainMenu.Instance.uiScreenHandler.SetScreen(2);
         }
 
         if (AdsManager.Instance)
@@ -109,9 +109,9 @@ public class MainMenuHandler : MonoBehaviour
         if (SoundController.Instance)
             SoundController.Instance.PlayButtonClickSound();
 
-        if (Singleton<GameControllerMainMenu>.Instance)
+        if (GameControllerMainMenu.Instance)
         {
-            Singleton<GameControllerMainMenu>.Instance.uiScreenHandler.SetScreen(1);
+            GameControllerMainMenu.Instance.uiScreenHandler.SetScreen(1);
         }
     }
 
@@ -151,9 +151,9 @@ public class MainMenuHandler : MonoBehaviour
         if (SoundController.Instance)
             SoundController.Instance.PlayButtonClickSound();
 
-        if (Singleton<GameControllerMainMenu>.Instance)
+        if (GameControllerMainMenu.Instance)
         {
-            Singleton<GameControllerMainMenu>.Instance.uiScreenHandler.SetScreen(5);
+            GameControllerMainMenu.Instance.uiScreenHandler.SetScreen(5);
         }
     }
 
@@ -165,9 +165,9 @@ public class MainMenuHandler : MonoBehaviour
         if (SoundController.Instance)
             SoundController.Instance.PlayButtonClickSound();
 
-        if (Singleton<GameControllerMainMenu>.Instance)
+        if (GameControllerMainMenu.Instance)
         {
-            Singleton<GameControllerMainMenu>.Instance.uiScreenHandler.SetScreen(6);
+            GameControllerMainMenu.Instance.uiScreenHandler.SetScreen(6);
         }
         if (AdsManager.Instance)
             AdsManager.Instance.ShowBanner(true);

@@ -29,13 +29,13 @@ public class MissionHandler : MonoBehaviour
 
         if (Input.GetKeyUp(KeyCode.Escape))
         {
-            Singleton<GameControllerMainMenu>.Instance.uiScreenHandler.ShowBackScreen();
+            GameControllerMainMenu.Instance.uiScreenHandler.ShowBackScreen();
         }
     }
 
     public void Back()
     {
-        Singleton<GameControllerMainMenu>.Instance.uiScreenHandler.ShowBackScreen();
+        GameControllerMainMenu.Instance.uiScreenHandler.ShowBackScreen();
     }
 
     /// <summary>
@@ -46,11 +46,11 @@ public class MissionHandler : MonoBehaviour
         if (SoundController.Instance)
             SoundController.Instance.PlayButtonClickSound();
 
-        if (Singleton<GameControllerMainMenu>.Instance)
+        if (GameControllerMainMenu.Instance)
         {
-            Singleton<GameControllerMainMenu>.Instance.selectedMissionNo = choice;
+            GameControllerMainMenu.Instance.selectedMissionNo = choice;
 
-            Singleton<GameControllerMainMenu>.Instance.uiScreenHandler.SetScreen(4);
+            GameControllerMainMenu.Instance.uiScreenHandler.SetScreen(4);
         }
     }
 
@@ -60,7 +60,7 @@ public class MissionHandler : MonoBehaviour
     /// </summary>
     void HideMissionLocks()
     {
-        int currentUnlockLevel = Singleton<GameControllerMainMenu>.Instance.CurrentUnlockMission();
+        int currentUnlockLevel = GameControllerMainMenu.Instance.CurrentUnlockMission();
 
         for (int i = 0; i <= currentUnlockLevel && i < missionLocks.Length; i++)
         {

@@ -27,7 +27,7 @@ public class NoCashPanel : MonoBehaviour {
         {
             gameObject.transform.parent.GetComponent<StoreUiController>().storeHandler.AddCash(100);
 
-            Singleton<GameControllerMainMenu>.Instance.topBarUiController.UpdateTopBarUi();
+            GameControllerMainMenu.Instance.topBarUiController.UpdateTopBarUi();
 
             No();
         }

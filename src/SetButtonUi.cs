@@ -26,9 +26,9 @@ public class SetButtonUi : MonoBehaviour {
     /// </summary>
     private void SetSprite()
     {
-        if (Singleton<GameControllerMainMenu>.Instance && spriteImage)
+        if (GameControllerMainMenu.Instance && spriteImage)
         {
-            spriteImage.sprite = Singleton<GameControllerMainMenu>.Instance.uiSpriteHandler.GetSprite(spriteName);
+            spriteImage.sprite = GameControllerMainMenu.Instance.uiSpriteHandler.GetSprite(spriteName);
         }
     }
 }

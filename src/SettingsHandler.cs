@@ -71,9 +71,9 @@ public class SettingsHandler : MonoBehaviour
         if (SoundController.Instance)
             SoundController.Instance.PlayButtonClickSound();
 
-        if (Singleton<GameControllerMainMenu>.Instance)
+        if (GameControllerMainMenu.Instance)
         {
-            Singleton<GameControllerMainMenu>.Instance.uiScreenHandler.ShowBackScreen();
+            GameControllerMainMenu.Instance.uiScreenHandler.ShowBackScreen();
         }
     }
 
@@ -103,10 +103,10 @@ public class SettingsHandler : MonoBehaviour
         if (SoundController.Instance)
             SoundController.Instance.PlayButtonClickSound();
 
-        if (Singleton<GameControllerMainMenu>.Instance)
+        if (GameControllerMainMenu.Instance)
         {
             // Screen 7 must be the graphics quality screen in uiScreenHandler.
-            Singleton<GameControllerMainMenu>.Instance.uiScreenHandler.SetScreen(7);
+            GameControllerMainMenu.Instance.uiScreenHandler.SetScreen(7);
         }
     }
 }

@@ -70,7 +70,7 @@ public class WeaponsUpgradeHandler : MonoBehaviour
 
 	private void Start()
     {
-		Singleton<GameControllerMainMenu>.Instance.weaponHandler = this;
+		GameControllerMainMenu.Instance.weaponHandler = this;
 		// Weapon 0 is marked owned on every start, which matches the fallback in
 		// GetSelectedWeapon.
 		PlayerPrefs.SetString("Weapon_" + 0, "Purchased");

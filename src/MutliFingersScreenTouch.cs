@@ -30,7 +30,7 @@ public class MutliFingersScreenTouch : MonoBehaviour {
 		// Only touches on empty space spawn a marker.
 		if (gesture.pickedObject == null){
 			Vector3 positionFinger = gesture.GetTouchToWorldPoint(5f); 
-			GameObject go = (GameObject)Instantiate(touchGameObject, positionFinger, Quaternion.identity);
+			GameObject go = Instantiate(touchGameObject, positionFinger, Quaternion.identity);
 			// touchGameObject must carry a FingerTouch component, or GetComponent returns null
 			// here.
 			go.GetComponent<FingerTouch>().InitTouch(gesture.fingerIndex);

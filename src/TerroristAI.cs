@@ -379,8 +379,8 @@ public class TerroristAI : MonoBehaviour
 
     private void OnDead(Vector3 dir)
     {
-        GameObject dx = Instantiate(DeadBody, model.transform.position, model.transform.rotation) as GameObject;
-        Transform[] trs = dx.GetComponentsInChildren<Transform>();
+        GameObject ragdoll = Instantiate(DeadBody, model.transform.position, model.transform.rotation);
+        Transform[] trs = ragdoll.GetComponentsInChildren<Transform>();
         foreach (Transform t in trs)
         {
             if (t.gameObject.GetComponent<Rigidbody>())

@@ -58,7 +58,7 @@ namespace DialogueManagerManual
         public void ShowDialogueBox(string _title, string _description, string _btnText = "OK", string _btnAction = "Accept")
         {
 
-            GameObject _dialogue = Instantiate(dialogueBoxPrefab) as GameObject;
+            GameObject _dialogue = Instantiate(dialogueBoxPrefab);
             // CanvasObj must be set before this call; false keeps the prefab's local layout under
             // the canvas.
             _dialogue.transform.SetParent(CanvasObj.transform, false);
@@ -70,7 +70,7 @@ namespace DialogueManagerManual
         public GameObject loadingPrefab;
         public void showLoading(string sceneName)
         {
-            GameObject _dialogue = Instantiate(loadingPrefab) as GameObject;
+            GameObject _dialogue = Instantiate(loadingPrefab);
             _dialogue.transform.SetParent(CanvasObj.transform, false);
             _dialogue.GetComponent<LoadingScreen>().LoadScene(sceneName);
         }

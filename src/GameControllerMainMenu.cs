@@ -42,27 +42,23 @@ public class GameControllerMainMenu : Singleton<GameControllerMainMenu> {
         // with 7 levels. A missing key reads as "0_0".
         string mission_levels_string = PlayerPrefs.GetString("missions_levels", "0_0");
         string[] mission_levels_stringarray = mission_levels_string.Split(new string[] { "_" }, System.StringSplitOptions.None);
-        int currentLevel = int.Parse(mission_levels_stringarray[0]);
-        return currentLevel;
+        return int.Parse(mission_levels_stringarray[0]);
     }
 
     public void UnlockNextMission()
     {
-        int currentLevel = CurrentUnlockMission();
-        currentLevel = currentLevel + 1;
+        int nextMission = CurrentUnlockMission() + 1;
         
         // Mission index caps at 2. A further unlock leaves the saved value unchanged.
-        if (currentLevel > 2)
+        if (nextMission > 2)
         {
             return;
         }
-        string tmp = currentLevel.ToString();
         // Unlocking a mission resets its level count to 0.
-        PlayerPrefs.SetString("missions_levels", tmp + "_0");
+        PlayerPrefs.SetString("missions_levels", nextMission + "_0");
     }
     public int GetCurrentUnlockLevels()
     {
-        string currentMission = selectedMissionNo.ToString();
         string mission_levels_string = PlayerPrefs.GetString("missions_levels", "0_0");
         string[] mission_levels_stringarray = mission_levels_string.Split(new string[] { "_" }, System.StringSplitOptions.None);
         int currentLevel = int.Parse(mission_levels_stringarray[1]);
@@ -80,7 +76,6 @@ public class GameControllerMainMenu : Singleton<GameControllerMainMenu> {
     {
         int currentLevel = GetCurrentUnlockLevels();
         int currentMission = CurrentUnlockMission();
-        string tmp = currentMission.ToString();
         // A stored 0 is treated as level 1 being open, so finishing level 1 saves "_2".
         if (currentLevel == 0)
         {

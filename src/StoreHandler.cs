@@ -52,8 +52,7 @@ public class StoreHandler : MonoBehaviour
 
 	public int GetMediCount ()
 	{
-		int Medi = PlayerPrefs.GetInt ("medipacks", 0);
-		return Medi;
+		return PlayerPrefs.GetInt ("medipacks", 0);
 	}
 
 	public void GiveMissile (int amount)
@@ -64,8 +63,7 @@ public class StoreHandler : MonoBehaviour
 
 	public int GetMissileCount ()
 	{
-		int Missile = PlayerPrefs.GetInt ("missilePacks", 0);
-		return Missile;
+		return PlayerPrefs.GetInt ("missilePacks", 0);
 	}
 
 	public void GiveAirstrike (int amount)
@@ -76,8 +74,7 @@ public class StoreHandler : MonoBehaviour
 
 	public int GetAirstrikeCount ()
 	{
-		int Airstrike = PlayerPrefs.GetInt ("airstrikePacks", 0);
-		return Airstrike;
+		return PlayerPrefs.GetInt ("airstrikePacks", 0);
 	}
 
 	#endregion
@@ -87,8 +84,7 @@ public class StoreHandler : MonoBehaviour
 
 	public int TotalCash ()
 	{
-		int cash = PlayerPrefs.GetInt ("TotalCash", 0);
-		return cash;
+		return PlayerPrefs.GetInt ("TotalCash", 0);
 	}
 
 	public void AddCash (int amount)

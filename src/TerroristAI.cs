@@ -243,9 +243,7 @@ public class TerroristAI : MonoBehaviour
             return PlayerTarget.position;
         }
 
-        Vector3 finalPosition = hit.position;
-
-        return finalPosition;
+        return hit.position;
     }
 
     void doReload()

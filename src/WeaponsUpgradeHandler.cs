@@ -282,12 +282,12 @@ public class WeaponsUpgradeHandler : MonoBehaviour
     #region UpgradeCriticalData:
     public void CriticalPurchased(int index)
     {
-        int defenceInfo = GetCriticalUpgradeInfo(index);
-        if (defenceInfo >= weaponsData[index].criticalData.Length)
+        int criticalInfo = GetCriticalUpgradeInfo(index);
+        if (criticalInfo >= weaponsData[index].criticalData.Length)
         {
             return;
         }
-        PlayerPrefs.SetInt("Weapon_" + index + "CriticalUpdate", defenceInfo + 1);
+        PlayerPrefs.SetInt("Weapon_" + index + "CriticalUpdate", criticalInfo + 1);
     }
 
     public int GetCriticalPurchasedPrice(int index)
@@ -317,20 +317,17 @@ public class WeaponsUpgradeHandler : MonoBehaviour
     private int GetDamageUpgradeInfo(int index)
     {
         // GetInt returns 0 for a missing key, so an unbought stat reads as level 0.
-        int damageInfo = PlayerPrefs.GetInt("Weapon_" + index + "DamageUpdate");
-        return damageInfo;
+        return PlayerPrefs.GetInt("Weapon_" + index + "DamageUpdate");
     }
 
     private int GetCriticalUpgradeInfo(int index)
     {
-        int criticalInfo = PlayerPrefs.GetInt("Weapon_" + index + "CriticalUpdate");
-        return criticalInfo;
+        return PlayerPrefs.GetInt("Weapon_" + index + "CriticalUpdate");
     }
 
     private int GetAccurateUpgradeInfo(int index)
     {
-        int accurateInfo = PlayerPrefs.GetInt("Weapon_" + index + "AccurateUpdate");
-        return accurateInfo;
+        return PlayerPrefs.GetInt("Weapon_" + index + "AccurateUpdate");
     }
 
     #endregion

@@ -11,9 +11,9 @@ public class Damage : MonoBehaviour
 	void Start ()
     {
         // _parent stays as set in the inspector when the root has no TerroristAI.
-        if (gameObject.transform.root.gameObject.GetComponent<TerroristAI>())
+        if (transform.root.gameObject.GetComponent<TerroristAI>())
         {
-            _parent = gameObject.transform.root.gameObject.GetComponent<TerroristAI>();
+            _parent = transform.root.gameObject.GetComponent<TerroristAI>();
         }
 	}
 	

@@ -108,7 +108,7 @@ public class DrawLinePuzzleHandler : MonoBehaviour
                     lines[currentLineId].SetLineData(buttonsData[currentLineId-1].secondPoint, buttonsData[currentLineId].firstPoint);
             }
 
-            lines[currentLineId].transform.gameObject.SetActive(true);
+            lines[currentLineId].gameObject.SetActive(true);
         }
         else
         {

@@ -23,9 +23,9 @@ public class NoCashPanel : MonoBehaviour {
     /// </summary>
     public void Yes()
     {
-        if (gameObject.transform.parent.GetComponent<StoreUiController>() != null)
+        if (transform.parent.GetComponent<StoreUiController>() != null)
         {
-            gameObject.transform.parent.GetComponent<StoreUiController>().storeHandler.AddCash(100);
+            transform.parent.GetComponent<StoreUiController>().storeHandler.AddCash(100);
 
             GameControllerMainMenu.Instance.topBarUiController.UpdateTopBarUi();
 

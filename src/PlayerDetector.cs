@@ -8,9 +8,9 @@ public class PlayerDetector : MonoBehaviour
 	void Start ()
     {
 		// GetComponentInParent also checks this GameObject itself.
-		if(gameObject.transform.GetComponentInParent<TerroristAI>())
+		if(transform.GetComponentInParent<TerroristAI>())
         {
-            _parent = gameObject.transform.GetComponentInParent<TerroristAI>();
+            _parent = transform.GetComponentInParent<TerroristAI>();
         }
 	}
 	

@@ -45,7 +45,7 @@ public class StartAnimationStory : MonoBehaviour {
 	{
 		SoldierAnim.SetTrigger ("Land");
 		// Zeroes the X rotation so the soldier lands upright while keeping heading.
-		SoldierAnim.gameObject.transform.eulerAngles = new Vector3 (0f, SoldierAnim.gameObject.transform.eulerAngles.y, SoldierAnim.gameObject.transform.eulerAngles.z);
+		SoldierAnim.transform.eulerAngles = new Vector3 (0f, SoldierAnim.transform.eulerAngles.y, SoldierAnim.transform.eulerAngles.z);
 	}
 
 	//Gameplay

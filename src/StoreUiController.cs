@@ -258,7 +258,7 @@ public class StoreUiController : MonoBehaviour
     {
         // Toggles the parent of the counter text, so the label's container is hidden along with
         // the number.
-        totalInventory.transform.gameObject.transform.parent.transform.gameObject.SetActive(isEnable);
+        totalInventory.transform.parent.gameObject.SetActive(isEnable);
     }
 
     void OpenNoCashPanel()

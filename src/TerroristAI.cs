@@ -300,7 +300,7 @@ public class TerroristAI : MonoBehaviour
             {
                 if (FindObjectOfType<FPSPlayer>())
                 {
-                    PlayerTarget = FindObjectOfType<FPSPlayer>().gameObject.transform;
+                    PlayerTarget = FindObjectOfType<FPSPlayer>().transform;
                     // FOLLOWER picks a first spot only when the player was not already known.
                     if (_AlertBehave == AlertBehave.FOLLOWER)
                     {
@@ -495,7 +495,7 @@ public class TerroristAI : MonoBehaviour
                 {
                     if (FindObjectOfType<FPSPlayer>())
                     {
-                        PlayerTarget = FindObjectOfType<FPSPlayer>().gameObject.transform;
+                        PlayerTarget = FindObjectOfType<FPSPlayer>().transform;
 
                         tempPose = getRandomPoint(5);
 

@@ -199,7 +199,7 @@ public	void Testing()
 	/// </summary>
 	public void StartFading(bool isFadeOut,float fadeOutStartTime)
 	{
-		fadeHandler.transform.gameObject.SetActive (true);
+		fadeHandler.gameObject.SetActive (true);
 		fadeHandler.StartFadeIn ();
 		if (isFadeOut) {
 			StartCoroutine (StartFadeOut (fadeOutStartTime));

@@ -84,8 +84,8 @@ public class WaeponUIController : MonoBehaviour
         else
         {
             buyBtn.SetActive(true);
-            selected.transform.gameObject.SetActive(false);
-            select.transform.gameObject.SetActive(false);
+            selected.gameObject.SetActive(false);
+            select.gameObject.SetActive(false);
             EnablePurchasingButtons(false);
         }
 
@@ -178,13 +178,13 @@ public class WaeponUIController : MonoBehaviour
         buyBtn.SetActive(false);
         if (GameControllerMainMenu.Instance.weaponHandler.EquippedInfo(selectedWeapon))
         {
-            selected.transform.gameObject.SetActive(true);
-            select.transform.gameObject.SetActive(false);
+            selected.gameObject.SetActive(true);
+            select.gameObject.SetActive(false);
         }
         else
         {
-            selected.transform.gameObject.SetActive(false);
-            select.transform.gameObject.SetActive(true);
+            selected.gameObject.SetActive(false);
+            select.gameObject.SetActive(true);
         }
     }
     public void EquipWeapon()
@@ -271,31 +271,31 @@ public class WaeponUIController : MonoBehaviour
         // 3866 is the value that hides a stat's price label; any other price shows it again.
         if (v == 3866)
         {
-            damageUpgradeText.transform.parent.transform.gameObject.SetActive(false);
+            damageUpgradeText.transform.parent.gameObject.SetActive(false);
         }
         else
         {
-            damageUpgradeText.transform.parent.transform.gameObject.SetActive(true);
+            damageUpgradeText.transform.parent.gameObject.SetActive(true);
             damageUpgradeText.text = string.Empty + v;
         }
         v = GameControllerMainMenu.Instance.weaponHandler.GetCriticalUpgradePrice(selectedWeapon);
         if (v == 3866)
         {
-            criticalUpgradeText.transform.parent.transform.gameObject.SetActive(false);
+            criticalUpgradeText.transform.parent.gameObject.SetActive(false);
         }
         else
         {
-            criticalUpgradeText.transform.parent.transform.gameObject.SetActive(true);
+            criticalUpgradeText.transform.parent.gameObject.SetActive(true);
             criticalUpgradeText.text = string.Empty + v;
         }
         v = GameControllerMainMenu.Instance.weaponHandler.GetAccurateUpgradePrice(selectedWeapon);
         if (v == 3866)
         {
-            accurateUpgradeText.transform.parent.transform.gameObject.SetActive(false);
+            accurateUpgradeText.transform.parent.gameObject.SetActive(false);
         }
         else
         {
-            accurateUpgradeText.transform.parent.transform.gameObject.SetActive(true);
+            accurateUpgradeText.transform.parent.gameObject.SetActive(true);
             accurateUpgradeText.text = string.Empty + v;
         }
 

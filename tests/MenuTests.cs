@@ -9,7 +9,7 @@ using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The loading scene, the main menu and the services they use (J1-J10, J17, J18).</summary>
+/// <summary>The loading scene, the main menu and the services they use.</summary>
 public class MenuTests : GameTest
 {
     static MainMenuHandler Menu { get { return Find<MainMenuHandler>("MainScreen"); } }
@@ -45,7 +45,6 @@ public class MenuTests : GameTest
         PlayerPrefs.SetInt("TotalCash", amount);
     }
 
-    // J1
     [Fact]
     public void Boot_SignsInThenLoadsTheMenuWithItsBarFollowingTheLoad()
     {
@@ -65,7 +64,6 @@ public class MenuTests : GameTest
         Assert.Equal("LocalPlayer", TextOf("PlayerName"));
     }
 
-    // J17
     [Fact]
     public void Dialogue_ButtonClosesTheBoxOrPlaysARewardedVideo()
     {
@@ -99,7 +97,6 @@ public class MenuTests : GameTest
         Assert.Null(Engine.Find("DialogueBox(Clone)"));
     }
 
-    // J17
     [Fact]
     public void LoadingScreen_ShowsTheLoadOfTheNextScene()
     {
@@ -114,7 +111,6 @@ public class MenuTests : GameTest
         Assert.Equal(1, printed("AdMob interstitial shown"));
     }
 
-    // J2
     [Fact]
     public void Navigation_ScreensSwitchAndTheExitPanelQuits()
     {
@@ -150,7 +146,6 @@ public class MenuTests : GameTest
         }
     }
 
-    // J3
     [Fact]
     public void Levels_LocksFollowProgressAndALevelLoadsTheGameplay()
     {
@@ -223,7 +218,6 @@ public class MenuTests : GameTest
         Assert.Equal("2_0", PlayerPrefs.GetString("missions_levels"));
     }
 
-    // J4
     [Fact]
     public void Settings_TogglesMusicAndSoundSetsTheQualityAndOpensTheLinks()
     {
@@ -268,7 +262,6 @@ public class MenuTests : GameTest
         Assert.Equal("MusicOn", Sprite("MusicButton"));
     }
 
-    // J5
     [Fact]
     public void Language_DropdownAndButtonsSaveAndRelocalizeTheMenu()
     {
@@ -302,7 +295,6 @@ public class MenuTests : GameTest
         Assert.Equal("Main Menu", TextOf("TitleText"));
     }
 
-    // J6
     [Fact]
     public void Store_SellsAPackForCashAndOffersCashWhenShort()
     {
@@ -394,7 +386,6 @@ public class MenuTests : GameTest
         return Find<WaeponUIController>("WeaponPackScreen");
     }
 
-    // J7
     [Fact]
     public void WeaponShop_BuysEquipsAndUpgradesAWeapon()
     {
@@ -457,7 +448,6 @@ public class MenuTests : GameTest
         Assert.Equal(0, Find<WeaponsUpgradeHandler>("WeaponsUpgradeHandler").GetSelectedWeapon());
     }
 
-    // J8
     [Fact]
     public void Profile_ShowsThePlayerNameAchievementsAndLeaderboard()
     {
@@ -471,7 +461,6 @@ public class MenuTests : GameTest
         Assert.Equal(1, printed("Leaderboard LEADERBOARD_ID_SCORE: 40"));
     }
 
-    // J9
     [Fact]
     public void RemoveAds_BillingAnswersUnpaidAndTheAdsStay()
     {
@@ -557,7 +546,6 @@ public class MenuTests : GameTest
         Assert.False(Pack(StoreScriptable.PacksType.Sniper).isPurchased);
     }
 
-    // J10
     [Fact]
     public void Ads_SettingsShowsBannerAndInterstitialAndSendsAnalytics()
     {
@@ -605,7 +593,6 @@ public class MenuTests : GameTest
         Assert.Equal("Video is not available right now.", TextOf("Description"));
     }
 
-    // J18
     [Fact]
     public void Achievements_KillsAfterSignInReachTheServices()
     {

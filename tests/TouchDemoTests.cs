@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-/// <summary>J19: the touch kit's demo scene, tapped with the mouse.</summary>
+/// <summary>The touch kit's demo scene, tapped with the mouse.</summary>
 public class TouchDemoTests : GameTest
 {
     static readonly Color Blue = new Color(60f / 255f, 143f / 255f, 201f / 255f);

@@ -50,7 +50,7 @@ public class TerroristAI : MonoBehaviour
     public Transform PlayerTarget;
     public float StateID = 0;
     private bool CanFire;
-    private RaycastHit OnHit;
+    private RaycastHit fireHit;
 
     public AudioClip FireSound;
     public AudioClip[] AlertDialogues;
@@ -166,9 +166,9 @@ public class TerroristAI : MonoBehaviour
             // Aims half a unit above the player's pivot.
             Vector3 fwd = (PlayerTarget.position + new Vector3(0, 0.5f, 0)) - muzzle.transform.position;
 
-            if (Physics.Raycast(muzzle.transform.position, fwd, out OnHit, 100.0f))
+            if (Physics.Raycast(muzzle.transform.position, fwd, out fireHit, 100.0f))
             {
-                if (OnHit.collider.tag == "Player")
+                if (fireHit.collider.tag == "Player")
                 {
                     Debug.DrawRay(muzzle.transform.position, fwd, Color.red);
 
